@@ -39,17 +39,17 @@ namespace AlgoMetadataLookup
             else if (Environment.GetCommandLineArgs().Contains("-alarmToDes") || Environment.GetCommandLineArgs().Contains("-faultToDes") || Environment.GetCommandLineArgs().Contains("-hiPriAlmToDes"))
             {
                 string resourceName = "MetadataLookup.Properties.DataFields.xml";
-                XDocument algoDef = new XDocument();
+                XDocument dataFieldsDef = new XDocument();
                 using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
                 {
-                    algoDef = XDocument.Load(stream);
+                    dataFieldsDef = XDocument.Load(stream);
                 }
 
                 // With several listing flags given, -alarmToDes takes precedence, then
                 // -faultToDes.
                 string fieldId = Environment.GetCommandLineArgs().Contains("-alarmToDes") ? "AlarmId" :
                                 Environment.GetCommandLineArgs().Contains("-faultToDes") ? "FaultId" : "HiPriAlmId";
-                var dataFieldEnum = algoDef.Descendants("DataFields").Descendants("DataField").Where(dataField => dataField.Attribute("id").Value == fieldId);
+                var dataFieldEnum = dataFieldsDef.Descendants("DataFields").Descendants("DataField").Where(dataField => dataField.Attribute("id").Value == fieldId);
                 // When no DataField has the chosen id, nothing is printed.
                 if (dataFieldEnum.Count() > 0)
                 {
