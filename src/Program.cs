@@ -16,7 +16,7 @@ namespace AlgoMetadataLookup
                 if (Environment.GetCommandLineArgs().Contains("-algo") && Environment.GetCommandLineArgs().Contains("-field"))
                 {
                     string resourceName = "MetadataLookup.Properties.AlgoMetadata.xml";
-                    XDocument algoDef = new XDocument();
+                    XDocument algoDef;
                     using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
                     {
                         algoDef = XDocument.Load(stream);
@@ -39,7 +39,7 @@ namespace AlgoMetadataLookup
             else if (Environment.GetCommandLineArgs().Contains("-alarmToDes") || Environment.GetCommandLineArgs().Contains("-faultToDes") || Environment.GetCommandLineArgs().Contains("-hiPriAlmToDes"))
             {
                 string resourceName = "MetadataLookup.Properties.DataFields.xml";
-                XDocument dataFieldsDef = new XDocument();
+                XDocument dataFieldsDef;
                 using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
                 {
                     dataFieldsDef = XDocument.Load(stream);
